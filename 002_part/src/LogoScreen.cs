@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class LogoScreen : MonoBehaviour
+{
+    public Image Logo;
+
+    private bool dochange;
+
+    /// <summary>
+    /// The logo stays fully visible for three seconds before the fade starts.
+    /// </summary>
+    public virtual IEnumerator Start()
+    {
+        yield return new WaitForSeconds(3f);
+        dochange = true;
+    }
+
+    public virtual void Update()
+    {
+        if (dochange == true)
+        {
+            if (Logo.color.a > 0)
+            {
+                float alpha = Logo.color.a - 1 * Time.deltaTime;
+                var color = Logo.color;
+                color.a = alpha;
+                Logo.color = color;
+            }
+            else
+            {
+                // Once the logo is fully transparent, this loads the next scene in build order.
+                Application.LoadLevel(Application.loadedLevel + 1);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
