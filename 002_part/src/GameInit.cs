@@ -54,12 +54,30 @@ public class GameInit : MonoBehaviour
         Debug.Log(RuntimeServices.op_Addition("level: ", GameManager.Instance.Level));
         // Counted once per scene load; checkpoints created later are not included.
         TotalChecks = GameObject.FindGameObjectsWithTag("Checkpoint").Length;
-        // These statics survive scene reloads, so each one is reset here for a retried stage.
-        Started = true;
+        // These statics survive scene reloads, so each one is reset here for a retried stage; the
+        // clock waits for CoundownScr to set Started.
+        Started = false;
         Finished = false;
+        GameManager.Instance.Finished = false;
         dochange = false;
         playerpos = 6;
         lap = 1;
+    }
+
+    // PassFinishLine finishes the race through GameManager.
+    public virtual void OnEnable()
+    {
+        GameManager.OnFinishRace += FinishRace;
+    }
+
+    public virtual void OnDisable()
+    {
+        GameManager.OnFinishRace -= FinishRace;
+    }
+
+    public virtual void FinishRace()
+    {
+        Finished = true;
     }
 
     public virtual void Update()
@@ -70,9 +88,9 @@ public class GameInit : MonoBehaviour
             {
                 // milsec counts hundredths, gaining 100 per second of game time.
                 milsec += 100 * Time.deltaTime;
-                if (milsec > 97)
+                if (milsec >= 100)
                 {
-                    milsec = 0;
+                    milsec -= 100;
                     secs++;
                 }
 
