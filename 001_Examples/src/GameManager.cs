@@ -495,7 +495,7 @@ public class GameManager
 	}
 
 	public void GoToLevel(int level){
-		MenuSavedVariables.SaveMenuVariables ();
+		MenuSavedVariables.SaveAll ();
 		Level = level+1;
 		MovementEffects.Timing.KillCoroutines ("turn");
 		// Scene index is level + 1 because Level was just set from the argument.

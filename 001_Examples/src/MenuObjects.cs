@@ -96,6 +96,7 @@ public class MenuObjects : MonoBehaviour
 
         // The first draw happens here, after the saved selected car is loaded.
         ChangeCar();
+        StartCoroutine(DelayedSkins());
     }
 
     IEnumerator DelayedSkins()
