@@ -5,7 +5,7 @@
 //   call TARGET MEMBER [VALUE]    as a UI button's On Click does (TARGET: an object or a class)
 //   touch TRIGGER OTHER           OTHER enters TRIGGER's collider
 //   show                          the scene and what each active object shows
-// With a file name as argument, PlayerPrefs is read from that file and written to it on Save.
+// With a file name as argument, PlayerPrefs is read from that file and written to it on Save and quit.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -37,6 +37,8 @@ public static class Program
                 Console.WriteLine("Error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
             }
         }
+        // The player saves PlayerPrefs when it quits.
+        PlayerPrefs.Save();
     }
 
     static void Run(string[] words)

@@ -41,4 +41,14 @@ static class Player
         File.WriteAllLines(file, keysAndValues.Chunk(2).Select(p => p[0] + "\tstring\t" + p[1]));
         return file;
     }
+
+    public static void Shown(string show, params string[] names)
+    {
+        foreach (string name in names) Assert.True(Line(show, name) != null, name + " is not shown");
+    }
+
+    public static void Hidden(string show, params string[] names)
+    {
+        foreach (string name in names) Assert.True(Line(show, name) == null, name + " is shown");
+    }
 }
