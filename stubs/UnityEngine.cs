@@ -307,7 +307,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in Live()) Send(behaviour, "Update");
             foreach (var routine in routines.ToList())
-                if (routines.Contains(routine) && frameCount > routine.frame && time >= routine.wake) Step(routine);
+                if (frameCount > routine.frame && time >= routine.wake) Step(routine);
             MovementEffects.Timing.Frame();
             keysDown.Clear();
             foreach (var gameObject in destroyQueue.ToList()) Remove(gameObject);
