@@ -384,20 +384,20 @@ public class MenuObjects : MonoBehaviour
 
     public void NextSkin()
     {  
-        skin[GameManager.Instance.SelectedCarSingleRace+1]++;
+        skin[GameManager.Instance.SelectedCarSingleRace]++;
 
-        if(Constants.Cars[GameManager.Instance.SelectedCarSingleRace+1].Textures.Length > skin[GameManager.Instance.SelectedCarSingleRace+1])
+        if(Constants.Cars[GameManager.Instance.SelectedCarSingleRace].Textures.Length <= skin[GameManager.Instance.SelectedCarSingleRace])
         {
-            skin[GameManager.Instance.SelectedCarSingleRace+1] = 1;
+            skin[GameManager.Instance.SelectedCarSingleRace] = 1;
         }
     }
 
     public void PreviousSkin()
     {
-        skin[GameManager.Instance.SelectedCarSingleRace+1]++;
+        skin[GameManager.Instance.SelectedCarSingleRace]--;
 
-        if(Constants.Cars[GameManager.Instance.SelectedCarSingleRace+1].Textures.Length < 1){
-            skin[GameManager.Instance.SelectedCarSingleRace+1] = Constants.Cars[GameManager.Instance.SelectedCarSingleRace].Textures.Length;
+        if(skin[GameManager.Instance.SelectedCarSingleRace] < 1){
+            skin[GameManager.Instance.SelectedCarSingleRace] = Constants.Cars[GameManager.Instance.SelectedCarSingleRace].Textures.Length - 1;
         }
     }
 
@@ -410,8 +410,7 @@ public class MenuObjects : MonoBehaviour
     {
         if(a)
         {
-            // Indexed by the car number itself, not + 1 as in NextSkin, so this matches the index
-            // ApplySkin reads.
+            // Indexed by the car number itself, so this matches the index ApplySkin reads.
             skin[GameManager.Instance.SelectedCarSingleRace]++;
 
             if(skin[GameManager.Instance.SelectedCarSingleRace] == Constants.Cars[GameManager.Instance.SelectedCarSingleRace].Textures.Length)
