@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -51,7 +50,7 @@ public class GameInit : MonoBehaviour
 
     public virtual void Start()
     {
-        Debug.Log(RuntimeServices.op_Addition("level: ", GameManager.Instance.Level));
+        Debug.Log("level: " + GameManager.Instance.Level);
         // Counted once per scene load; checkpoints created later are not included.
         TotalChecks = GameObject.FindGameObjectsWithTag("Checkpoint").Length;
         // These statics survive scene reloads, so each one is reset here for a retried stage; the
