@@ -15,9 +15,8 @@ public class FadeScreen : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Start()
     {
-        var alpha = 1.0f;
         var color = blackScreen.color;
-        color.a = alpha;
+        color.a = 1.0f;
         blackScreen.color = color;
         yield return new WaitForSeconds(1f);
         started = true;
@@ -30,9 +29,8 @@ public class FadeScreen : MonoBehaviour
             if (blackScreen.color.a > 0)
             {
                 // Alpha drops by one per second, so a full fade takes about one second.
-                float alpha = blackScreen.color.a - Time.deltaTime;
                 var color = blackScreen.color;
-                color.a = alpha;
+                color.a -= Time.deltaTime;
                 blackScreen.color = color;
             }
             else

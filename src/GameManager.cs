@@ -539,7 +539,7 @@ public class GameManager
     public int TimeStructToTicks(Constants.TimeStruct time)
     {
 
-        int total = (int)0;
+        int total = 0;
         total += time.Milliseconds;
         total += time.Seconds * 1000;
         total += time.Minutes * 60000;

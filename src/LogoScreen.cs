@@ -25,9 +25,8 @@ public class LogoScreen : MonoBehaviour
         {
             if (Logo.color.a > 0)
             {
-                float alpha = Logo.color.a - 1 * Time.deltaTime;
                 var color = Logo.color;
-                color.a = alpha;
+                color.a -= Time.deltaTime;
                 Logo.color = color;
             }
             else

@@ -36,7 +36,7 @@ public class MenuControlScr : MonoBehaviour
     {
         // target and targetRotation need an entry for every reachable currentMenu, and uiMenus
         // needs at least four entries.
-        Vector3 targetPos = target[currentMenu].TransformPoint(new Vector3(0, 0, 0));
+        Vector3 targetPos = target[currentMenu].TransformPoint(Vector3.zero);
         // Each frame this overwrites the stored rotation with the station's current yaw, so
         // inspector values are ignored.
         targetRotation[currentMenu] = target[currentMenu].transform.rotation.eulerAngles.y;
