@@ -85,8 +85,8 @@ public class GameManager
 		OnUpgrades ();
 	}
 
-	public void ChangeSkin(Boolean a){
-		OnChangeSkin (a);
+	public void ChangeSkin(Boolean forward){
+		OnChangeSkin (forward);
 	}
 
 

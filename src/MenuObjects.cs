@@ -406,9 +406,9 @@ public class MenuObjects : MonoBehaviour
     /// Textures is never chosen. Example: with 4 textures, 3 wraps forward to 1, and 1 wraps back
     /// to 3.
     /// </summary>
-    public void ChangeSkin(bool a)
+    public void ChangeSkin(bool forward)
     {
-        if(a)
+        if(forward)
         {
             // Indexed by the car number itself, so this matches the index ApplySkin reads.
             skin[GameManager.Instance.SelectedCarSingleRace]++;
